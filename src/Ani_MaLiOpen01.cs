@@ -44,7 +44,7 @@ public class Ani_MaLiOpen01 : MonoBehaviour    {
 			        Sound_Eft.rolloffMode = AudioRolloffMode.Linear;
 			        Sound_Music = gameObject.AddComponent<AudioSource>();
 			        Sound_Music.rolloffMode = AudioRolloffMode.Linear;
-			       if (GameData.LanguageMode==1)
+			       if (MaLiData01.LanguageMode==1)
 			        {
 			            Sound_Music.clip = (Resources.Load("Audio/MUSIC13", typeof(AudioClip)) as AudioClip);
 			            Sound_Music.loop = false;

@@ -10,7 +10,6 @@ using UnityEngine.UI;
 
 
 
-using  SimpleJSON;
 
 public class MaLiData01 : MonoBehaviour {
 	static public int LanguageMode; 
@@ -44,7 +43,7 @@ public class MaLiData01 : MonoBehaviour {
 	static public int GameJP=100000;
 	static public int GameJP_777=10000;
 	static public int GameJP_Start=10000;
-	static public int []F_Type_A=new int[]{8,1,2,3,1,4,6,3,1,5,2,4,7,2,1,3,6,4,1,3,1,5,4,2};
+	static public int []F_Type_A=new int[]{8,1,2,3,1,4,9,3,1,5,2,4,7,2,1,3,6,4,10,3,1,5,4,2};
 	static public int []F_Type_B=new int[]{8,1,0,3,5,0,9,1,0,2,4,0,7,1,0,3,6,0,10,1,0,2,4,0};
 	static public int []F_Type_S=new int[]{0,0,1,0,0,5,9,0,2,0,0,7,0,0,3,0,0,6,10,0,4,0,0,8};
 

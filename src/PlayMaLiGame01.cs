@@ -173,22 +173,22 @@ public class PlayMaLiGame01 : MonoBehaviour
 			Ads_cnt--;
 			if(Ads_cnt<0) Ads_cnt=0;
 			if(Ads_cnt<=0){
-				MaLiData.MyMaLiMa.Credit=MaLiData.MyMaLiMa.Credit+1000;
-				this.Txt_Credit.text = MaLiData.MyMaLiMa.Credit.ToString();
-				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData.MyMaLiMa.Credit);
+				MaLiData01.MyMaLiMa.Credit=MaLiData01.MyMaLiMa.Credit+1000;
+				this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
+				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData01.MyMaLiMa.Credit);
 				PlayerPrefs.Save();
 				
 				this.Tip.SetActive(true);
 				this.Js_Tip = (Ani_MessageTip)this.Tip.GetComponent("Ani_MessageTip");
 
-				if(GameData.LanguageMode==0)		this.Js_Tip.SetText("Play "+this.Ads_NeedCnt.ToString()+"次任務完成!\n\n"+"+ 1000 "+"點\n\n現有："+MaLiData.MyMaLiMa.Credit,"","","OK", "ShowAD_01");
-				else												this.Js_Tip.SetText("Play "+this.Ads_NeedCnt.ToString()+" Times Complete!\n\n"+"+ 1000 "+"\n\nCoins："+MaLiData.MyMaLiMa.Credit,"","","OK", "ShowAD_01");
+				if(MaLiData01.LanguageMode==0)		this.Js_Tip.SetText("Play "+this.Ads_NeedCnt.ToString()+"次任務完成!\n\n"+"+ 1000 "+"點\n\n現有："+MaLiData01.MyMaLiMa.Credit,"","","OK", "ShowAD_01");
+				else												this.Js_Tip.SetText("Play "+this.Ads_NeedCnt.ToString()+" Times Complete!\n\n"+"+ 1000 "+"\n\nCoins："+MaLiData01.MyMaLiMa.Credit,"","","OK", "ShowAD_01");
 				
 				
 				
 				
 				
-				this.Txt_Credit.text = MaLiData.MyMaLiMa.Credit.ToString();
+				this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
 				PlayMaLiGame01.SetPlayFlow_A("PA_Ads_cnt");
 			}else{
 				PlayMaLiGame01.SetPlayFlow_A("PA_Play");
@@ -377,7 +377,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 			// The tip object is shown even when no video is ready; only its text is set when one
 			// is.
 			if(GsMain.MyUnityADS.IsReady()||AdmobInfo.IsVideoLoaded == "Yes"){
-				if(GameData.LanguageMode==0)	this.Js_Tip.SetText("是否接受影片任務賺點數？","否","是","","AdsPoint");
+				if(MaLiData01.LanguageMode==0)	this.Js_Tip.SetText("是否接受影片任務賺點數？","否","是","","AdsPoint");
 				else												this.Js_Tip.SetText("Tips！Look Ad Video. \nGet Free Chips？","No","Yes","","AdsPoint");
 			}	
 	} 
@@ -387,7 +387,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 			this.Tip.SetActive(true);
 			this.Js_Tip = (Ani_MessageTip)this.Tip.GetComponent("Ani_MessageTip");
 			if(GsMain.MyUnityADS.IsReady()||AdmobInfo.IsVideoLoaded == "Yes"){
-				if(GameData.LanguageMode==0)	this.Js_Tip.SetText("點數不足！\n是否接受影片獎勵？","否","是","","AdsPoint");
+				if(MaLiData01.LanguageMode==0)	this.Js_Tip.SetText("點數不足！\n是否接受影片獎勵？","否","是","","AdsPoint");
 				else												this.Js_Tip.SetText("Tips！Look Ad Video. \nGet Free Chips？","No","Yes","","AdsPoint");
 			}	
 	} 
@@ -704,28 +704,28 @@ public class PlayMaLiGame01 : MonoBehaviour
 		// only once.
 		if(UnityAdsInfo.Ads_Flow=="ShowAds_OK"){
 				UnityAdsInfo.Ads_Flow="";
-				MaLiData.MyMaLiMa.Credit=MaLiData.MyMaLiMa.Credit+3000;
-				this.Txt_Credit.text = MaLiData.MyMaLiMa.Credit.ToString();
-				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData.MyMaLiMa.Credit);
+				MaLiData01.MyMaLiMa.Credit=MaLiData01.MyMaLiMa.Credit+3000;
+				this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
+				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData01.MyMaLiMa.Credit);
 				PlayerPrefs.Save();
 				
 				this.Tip.SetActive(true);
 				this.Js_Tip = (Ani_MessageTip)this.Tip.GetComponent("Ani_MessageTip");
 
-				if(GameData.LanguageMode==0)		this.Js_Tip.SetText("恭喜!\n\n+ 3000 "+"點","","","確認", "Nothing");
+				if(MaLiData01.LanguageMode==0)		this.Js_Tip.SetText("恭喜!\n\n+ 3000 "+"點","","","確認", "Nothing");
 				else												this.Js_Tip.SetText("Get Free Chips !\n\n+ 3000 "+"Points","","","OK", "Nothing");
 		}	
 		if(AdmobInfo.IsVideoShowed=="Show_Ok"){
 				AdmobInfo.IsVideoShowed="";
-				MaLiData.MyMaLiMa.Credit=MaLiData.MyMaLiMa.Credit+3000;
-				this.Txt_Credit.text = MaLiData.MyMaLiMa.Credit.ToString();
-				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData.MyMaLiMa.Credit);
+				MaLiData01.MyMaLiMa.Credit=MaLiData01.MyMaLiMa.Credit+3000;
+				this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
+				PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData01.MyMaLiMa.Credit);
 				PlayerPrefs.Save();
 				
 				this.Tip.SetActive(true);
 				this.Js_Tip = (Ani_MessageTip)this.Tip.GetComponent("Ani_MessageTip");
 
-				if(GameData.LanguageMode==0)		this.Js_Tip.SetText("恭喜!\n\n+ 3000 "+"點","","","確認", "Nothing");
+				if(MaLiData01.LanguageMode==0)		this.Js_Tip.SetText("恭喜!\n\n+ 3000 "+"點","","","確認", "Nothing");
 				else												this.Js_Tip.SetText("Get Free Chips !\n\n+ 3000 "+"Points","","","OK", "Nothing");
 		}	
 	}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GsMain : MonoBehaviour {
+	static public UnityADS MyUnityADS=new UnityADS();
+}
