@@ -195,6 +195,8 @@ public class PlayMaLiGame01 : MonoBehaviour
 			}
 			this.Txt_AdsCnt.text="Ads: "+this.Ads_cnt;
 			PlayerPrefs.SetInt("Ads_cnt", this.Ads_cnt);
+			// Each round ends here, so the credit saved is the one left after a double-up or bonus lights.
+			PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData01.MyMaLiMa.Credit);
 			PlayerPrefs.Save();
 		}else if(PlayMaLiGame01.PlayFlow_A=="PA_Ads_cnt"){
 			//暫停
@@ -482,6 +484,10 @@ public class PlayMaLiGame01 : MonoBehaviour
 					MaLiData01.GetWinScore(MyBet);
 					MaLiData01.Get_SoloJackPot_Result(TotalBet);
 				}else{
+					// No bet is left to spin, so the free spin lapses and the full bets come back.
+					MaLiData01.R_OnceMore=0;
+					Back_MyBet();
+					Get_TotalBet();
 					DelayTime_Zero();
 					if(!IsAutoPlay)						SetPlayFlow_A("PA_Ini");
 					else												SetPlayFlow_A("AutoPlayDelay");

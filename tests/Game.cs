@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,14 +15,18 @@ using Xunit;
 public class Game {
 	public PlayMaLiGame01 Play;
 	public Ani_MaLiOpen01 Open;
+	/// <summary>The ring's phases (Ani_MaLiOpen01.OpenFlow_PB) since the last BTN_Start.</summary>
+	public List<string> Phases=new List<string>();
 
-	static public Game Start(int language=0,string prefs=""){
+	/// <summary>By default the ad countdown is set far off, so that it does not stop a run of rounds.</summary>
+	static public Game Start(int language=0,string prefs="Ads_cnt=9999"){
 		PlayerPrefs.FilePath=Path.GetTempFileName();
 		File.WriteAllText(PlayerPrefs.FilePath,prefs);
 		GameObject.Scene.Clear();
 		GameData.IsSoundOff=false;
 		UnityAdsInfo.Ads_Flow="";
 		MaLiData01.NoWinBar_Time=0;
+		PlayMaLiGame01.TotalBet=0;
 		MaLiData01.LanguageMode=language;
 		MaLiData01.LoadGame();
 		Game g=new Game();
@@ -32,14 +37,17 @@ public class Game {
 	}
 
 	public void Frames(int n){
-		for(int i=0;i<n;i++)Time.Step();
+		for(int i=0;i<n;i++){
+			Time.Step();
+			if(Open!=null && Phases.LastOrDefault()!=Open.OpenFlow_PB)Phases.Add(Open.OpenFlow_PB);
+		}
 	}
 
 	/// <summary>Runs frames until done() holds, at most the given seconds; says whether it held.</summary>
 	public bool Until(Func<bool> done,int seconds=30){
 		for(int i=0;i<seconds*60;i++){
 			if(done())return true;
-			Time.Step();
+			Frames(1);
 		}
 		return done();
 	}
@@ -50,12 +58,36 @@ public class Game {
 		Frames(1);
 	}
 
-	/// <summary>Bets on the symbols, spins and runs frames until the ring has stopped.</summary>
-	public void Spin(params int[] symbols){
+	public void Bet(params int[] symbols){
 		foreach(int i in symbols)Press(()=>Play.Do_Btn_Bet(i));
-		Press(Play.BTN_Start);
-		Assert.True(Until(()=>Open.OpenFlow_PB=="PB_RunLight_OK"));
-		Frames(1);
+	}
+
+	/// <summary>
+	/// Plays paid rounds with the bets standing, the credit kept at 5000, taking each win, until
+	/// the ring stops where wanted.
+	/// </summary>
+	public void SpinUntil(Func<bool> wanted){
+		for(int n=0;n<3000;n++){
+			MaLiData01.MyMaLiMa.Credit=5000;
+			Press(Play.BTN_Start);
+			Phases.Clear();
+			Assert.True(Until(()=>Open.OpenFlow_PB=="PB_RunLight_OK"));
+			Frames(1);
+			if(wanted())return;
+			EndRound();
+		}
+		Assert.Fail("the ring never stopped where wanted");
+	}
+
+	/// <summary>Runs the round to its end, taking the win.</summary>
+	public void EndRound(){
+		Until(()=>Flow=="PA_Compare" || Flow=="PA_Play");
+		if(Flow=="PA_Compare")Press(Play.BTN_WinScore);
+		Assert.True(Until(()=>Flow=="PA_Play"));
+	}
+
+	public List<Ani_SendLight> Markers(){
+		return GameObject.Scene.Select(o=>o.GetComponent<Ani_SendLight>()).Where(s=>s!=null).ToList();
 	}
 
 	static public string Flow{ get{ return PlayMaLiGame01.PlayFlow_A; } }
