@@ -19,11 +19,12 @@ public class Play {
 			Ani_MessageTip tip=game.Tip.GetComponent<Ani_MessageTip>();
 			MethodInfo btn=typeof(PlayMaLiGame01).GetMethod(line,Type.EmptyTypes);
 			MethodInfo tipBtn=typeof(Ani_MessageTip).GetMethod(line,Type.EmptyTypes);
+			FieldInfo label=line.StartsWith("BTN_") ? typeof(Ani_MessageTip).GetField("Txt_"+line.Substring(4)) : null;
 			int n;
 			if(btn!=null && (line.StartsWith("BTN_") || line=="Get_FreeChip_TipExp")){
 				btn.Invoke(game,null);
 				Frames(1);
-			}else if(tipBtn!=null && line.StartsWith("BTN_") && game.Tip.activeSelf){
+			}else if(tipBtn!=null && label!=null && game.Tip.activeSelf && ((Text)label.GetValue(tip)).gameObject.activeSelf){
 				tipBtn.Invoke(tip,null);
 				Frames(1);
 			}else if(line.StartsWith("wait ") && int.TryParse(line.Substring(5),out n))Frames(n*60);
