@@ -36,13 +36,13 @@ public class PlayTests {
 		g.Bet(0,3);
 		Assert.Equal("1,0,0,0,0,0,0,0",g.Bets());
 		Assert.Equal("10",g.Play.Txt_TotalBet.text);
-		g.Press(g.Play.BTN_Start);
-		g.Bet(1);
 		g.Play.IsAutoPlay=true;
-		PlayMaLiGame01.SetPlayFlow_A("PA_Play");
-		g.Bet(2);
+		g.Play.Do_Btn_Bet(1);
 		g.Play.IsAutoPlay=false;
 		MaLiData01.R_OnceMore=1;
+		g.Play.Do_Btn_Bet(2);
+		MaLiData01.R_OnceMore=0;
+		g.Press(g.Play.BTN_Start);
 		g.Bet(4);
 		Assert.Equal("1,0,0,0,0,0,0,0",g.Bets());
 	}
@@ -53,10 +53,9 @@ public class PlayTests {
 		g.Press(g.Play.BTN_Start);
 		Assert.Equal("PA_Play",Game.Flow);
 		g.Bet(0,5);
-		g.Press(g.Play.BTN_Start);
-		Assert.Equal("4980",g.Play.Txt_Credit.text);
 		MaLiData01.TrainLight_Cnt=100;
 		g.SpinUntil(()=>!MaLiData01.IsTrainLight);
+		Assert.Equal("4980",g.Play.Txt_Credit.text);
 		Assert.Equal(new[]{"PB_RunLight_1","PB_RunLight_1_1","PB_RunLight_2","PB_RunLight_3","PB_RunLight_OK"},g.Phases);
 		Assert.Equal(MaLiData01.R_WinScore.ToString(),g.Play.Txt_WinScore.text);
 		string lamps=new string(g.Open.Bet_Light.Select(Game.Lamp).ToArray());
