@@ -31,7 +31,6 @@ namespace UnityEngine {
 			play.MyBtn_AutoIng=Btn(ui,"MyBtn_AutoIng");
 			play.MyBtn_SetSound=Btn(ui,"MyBtn_SetSound");
 			play.Spt_Sound=new Sprite[]{new Sprite{name="Sound_On"},new Sprite{name="Sound_Off"}};
-			play.MyBtn_SetSound.image.sprite=play.Spt_Sound[0];
 			play.Light_Big=Child(ui,"Light_Big").AddComponent<Image>();
 			play.Light_Small=Child(ui,"Light_Small").AddComponent<Image>();
 			play.Tip=Child(ui,"Tip");

@@ -101,6 +101,19 @@ public class Game {
 		return new string(Open.Roll_Light.Select(Lamp).ToArray());
 	}
 
+	/// <summary>A row of n lamps with the given ones lit.</summary>
+	static public string Lit(int n,params int[] on){
+		char[] row=new string('.',n).ToCharArray();
+		foreach(int i in on)row[i]='#';
+		return new string(row);
+	}
+
+	/// <summary>Over 20 frames the ring shows the given lamps lit and all lamps off, by turns.</summary>
+	public void AssertBlinks(params int[] lamps){
+		string[] rings=Enumerable.Range(0,20).Select(i=>{ Frames(1); return Ring(); }).Distinct().OrderBy(r=>r).ToArray();
+		Assert.Equal(new[]{Lit(24,lamps),Lit(24)}.OrderBy(r=>r),rings);
+	}
+
 	public string Bets(){
 		return string.Join(",",Play.Txt_Bet.Select(t=>t.text));
 	}

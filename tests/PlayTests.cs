@@ -58,11 +58,8 @@ public class PlayTests {
 		Assert.Equal("4980",g.Play.Txt_Credit.text);
 		Assert.Equal(new[]{"PB_RunLight_1","PB_RunLight_1_1","PB_RunLight_2","PB_RunLight_3","PB_RunLight_OK"},g.Phases);
 		Assert.Equal(MaLiData01.R_WinScore.ToString(),g.Play.Txt_WinScore.text);
-		string lamps=new string(g.Open.Bet_Light.Select(Game.Lamp).ToArray());
-		Assert.Equal("......".Remove(MaLiData01.R_Rate1,1).Insert(MaLiData01.R_Rate1,"#").Remove(MaLiData01.R_Rate2+3,1).Insert(MaLiData01.R_Rate2+3,"#"),lamps);
-		string lit=new string('.',24).Remove(MaLiData01.R_LightNum,1).Insert(MaLiData01.R_LightNum,"#");
-		string[] rings=Enumerable.Range(0,20).Select(i=>{ g.Frames(1); return g.Ring(); }).Distinct().OrderBy(r=>r).ToArray();
-		Assert.Equal(new[]{lit,new string('.',24)}.OrderBy(r=>r),rings);
+		Assert.Equal(Game.Lit(6,MaLiData01.R_Rate1,MaLiData01.R_Rate2+3),new string(g.Open.Bet_Light.Select(Game.Lamp).ToArray()));
+		g.AssertBlinks(MaLiData01.R_LightNum);
 	}
 
 	[Fact]
@@ -73,10 +70,7 @@ public class PlayTests {
 		g.SpinUntil(()=>MaLiData01.IsTrainLight);
 		Assert.Contains("PB_Train_3",g.Phases);
 		Assert.Equal(MaLiData01.R_LightNum,MaLiData01.R_LightNum5[0]);
-		char[] lit=new string('.',24).ToCharArray();
-		foreach(int i in MaLiData01.R_LightNum5)lit[i]='#';
-		string[] rings=Enumerable.Range(0,20).Select(i=>{ g.Frames(1); return g.Ring(); }).Distinct().OrderBy(r=>r).ToArray();
-		Assert.Equal(new[]{new string(lit),new string('.',24)}.OrderBy(r=>r),rings);
+		g.AssertBlinks(MaLiData01.R_LightNum5);
 		Assert.Equal(MaLiData01.R_LightNum5.Sum(i=>MaLiData01.Get_SendWin(Ten,i)).ToString(),g.Play.Txt_WinScore.text);
 	}
 
