@@ -261,7 +261,7 @@ namespace UnityEngine {
 
 	/// <summary>Keeps ints in a plain file, one "key=value" a line, read back on the next run.</summary>
 	public class PlayerPrefs {
-		static public string FilePath=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),"MaLi","PlayerPrefs.txt");
+		static public string FilePath=Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData,Environment.SpecialFolderOption.DoNotVerify),"MaLi","PlayerPrefs.txt");
 		static string loaded;
 		static Dictionary<string,int> prefs;
 
