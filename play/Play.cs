@@ -56,7 +56,7 @@ public class Play {
 		Console.WriteLine("Credit "+game.Txt_Credit.text+"  Win "+game.Txt_WinScore.text+"  Total bet "+game.Txt_TotalBet.text+"  "+game.Txt_AdsCnt.text);
 		Console.WriteLine("Bets  "+string.Join(" ",game.Txt_Bet.Select(t=>"["+t.text+"]"))+"  Big/small digit "+game.Txt_BigSmall.text);
 		Console.WriteLine("Ring  "+new string(open.Roll_Light.Select(Lamp).ToArray())+"  Bet lamps "+new string(open.Bet_Light.Select(Lamp).ToArray())
-			+"  Big "+Lamp(game.Light_Big)+" Small "+Lamp(game.Light_Small)+"  Auto "+(game.IsAutoPlay ? "on" : "off")+"  Sound "+(GameData.IsSoundOff ? "off" : "on"));
+			+"  Big "+Lamp(game.Light_Big)+" Small "+Lamp(game.Light_Small)+"  Auto "+(game.MyBtn_AutoIng.gameObject.activeSelf ? "on" : "off")+"  Sound "+(GameData.IsSoundOff ? "off" : "on"));
 		foreach(Ani_SendLight send in GameObject.Scene.Select(g=>g.GetComponent<Ani_SendLight>()).Where(s=>s!=null))
 			Console.WriteLine("Marker on ring lamp "+Array.FindIndex(open.Roll_Light,l=>l.gameObject.transform.localPosition.Equals(send.Go_Light.gameObject.transform.localPosition))+(send.Run_PA=="Go_Ok" ? ", landed" : ""));
 		if(game.Tip.activeSelf){
