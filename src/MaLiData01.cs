@@ -218,6 +218,9 @@ public class MaLiData01 : MonoBehaviour {
 		// drives Proc_Compare.
 		if (my_win>0)AllWinScore+=my_win;
 		else  AllWinScore=0;
+		// The stored credit holds the win as the guess leaves it, as PA_RunLight stored it.
+		PlayerPrefs.SetInt("MyMaLiMa_Credit",MyMaLiMa.Credit+AllWinScore);
+		PlayerPrefs.Save();
 			
 		
 		Proc_Compare(my_win);		

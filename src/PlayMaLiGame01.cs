@@ -159,6 +159,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
 		this.Txt_WinScore.text = "0";
 		this.Txt_TotalBet.text = "0";
+		PlayMaLiGame01.TotalBet = 0;
 		this.MyBtn_AutoIng.gameObject.SetActive(false);
 		this.Light_Big.enabled=false;
 		this.Light_Small.enabled=false;
@@ -194,9 +195,8 @@ public class PlayMaLiGame01 : MonoBehaviour
 				PlayMaLiGame01.SetPlayFlow_A("PA_Play");
 			}
 			this.Txt_AdsCnt.text="Ads: "+this.Ads_cnt;
-			PlayerPrefs.SetInt("Ads_cnt", this.Ads_cnt);
-			// Each round ends here, so the credit saved is the one left after a double-up or bonus lights.
-			PlayerPrefs.SetInt("MyMaLiMa_Credit", MaLiData01.MyMaLiMa.Credit);
+			// Once the 1000 is paid the full countdown is stored, so a restart does not pay it again.
+			PlayerPrefs.SetInt("Ads_cnt", this.Ads_cnt>0 ? this.Ads_cnt : this.Ads_NeedCnt);
 			PlayerPrefs.Save();
 		}else if(PlayMaLiGame01.PlayFlow_A=="PA_Ads_cnt"){
 			//暫停
@@ -225,9 +225,9 @@ public class PlayMaLiGame01 : MonoBehaviour
 				DelayTime_Zero();
 			}
 		}else if(PlayMaLiGame01.PlayFlow_A=="PA_Play"){
-			// When GoPlay cannot pay the stake, it turns auto play off.
+			// When GoPlay cannot pay the stake, auto play is switched off, its button too.
 			if(IsAutoPlay){
-				if(GoPlay()==false) IsAutoPlay=false;
+				if(GoPlay()==false) BTN_AutoPlay();
 			}
 
 		}else if(PlayMaLiGame01.PlayFlow_A=="PA_RunLight"){
@@ -267,6 +267,8 @@ public class PlayMaLiGame01 : MonoBehaviour
 				// R_LightNum 20 plus a step of 6 gives 26, which becomes 2.
 				if(a_cnt>23)	a_cnt=a_cnt-24;
 				MaLiData01.AllWinScore=MaLiData01.AllWinScore+MaLiData01.Get_SendWin(MyBet, a_cnt);
+				PlayerPrefs.SetInt("MyMaLiMa_Credit", (MaLiData01.MyMaLiMa.Credit+MaLiData01.AllWinScore));
+				PlayerPrefs.Save();
 				// The end index is passed unwrapped; only the win lookup above uses the wrapped
 				// value.
 				Js_obj.SetGo(MaLiData01.R_LightNum, MaLiData01.R_LightNum+_cnt);

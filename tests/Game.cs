@@ -25,7 +25,6 @@ public class Game {
 		GameObject.Scene.Clear();
 		GameData.IsSoundOff=false;
 		UnityAdsInfo.Ads_Flow="";
-		PlayMaLiGame01.TotalBet=0;
 		MaLiData01.LanguageMode=language;
 		MaLiData01.LoadGame();
 		Game g=new Game();

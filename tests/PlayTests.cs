@@ -87,6 +87,7 @@ public class PlayTests {
 			win+=MaLiData01.Get_SendWin(Ten,lamp);
 			g.Frames(1);
 			Assert.Equal(win.ToString(),g.Play.Txt_WinScore.text);
+			Assert.Equal(MaLiData01.MyMaLiMa.Credit+win,PlayerPrefs.GetInt("MyMaLiMa_Credit"));
 		}
 		Assert.True(g.Until(()=>Game.Flow=="PA_Compare"));
 	}
@@ -195,6 +196,8 @@ public class PlayTests {
 		Assert.True(g.Until(()=>Game.Flow=="AutoPlayDelay"));
 		MaLiData01.MyMaLiMa.Credit=5;
 		Assert.True(g.Until(()=>!g.Play.IsAutoPlay,2));
+		Assert.False(g.Play.MyBtn_AutoIng.gameObject.activeSelf);
+		Assert.True(g.Play.MyBtn_Auto.gameObject.activeSelf);
 		Assert.True(g.Play.Tip.activeSelf);
 		Assert.StartsWith("點數不足",g.Tip.Txt_Message.text);
 	}
@@ -211,22 +214,25 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void Exit_brings_up_Loading_and_takes_the_play_screen_away(){
+	public void Exit_brings_up_Loading_and_takes_the_play_screen_away_and_its_bets(){
 		Game g=Game.Start();
+		g.Bet(0);
 		g.Press(g.Play.BTN_GameExit);
 		Assert.NotNull(GameObject.Find("Loading(Clone)"));
 		Assert.Null(GameObject.Find("MaLi_PlayUI(Clone)"));
 		Assert.Null(GameObject.Find("Light_00 (0)"));
+		g=Game.Start();
+		g.Press(g.Play.BTN_AutoPlay);
+		Assert.False(g.Play.IsAutoPlay);
 	}
 
 	[Fact]
 	public void The_credit_is_saved_and_comes_back_and_a_large_one_raises_the_bet_limit_and_the_jackpots(){
 		Game g=Win();
 		g.Press(g.Play.BTN_Big);
-		g.EndRound();
-		string credit=g.Play.Txt_Credit.text;
+		int credit=MaLiData01.MyMaLiMa.Credit+MaLiData01.AllWinScore;
 		g.Press(g.Play.BTN_GameExit);
-		Assert.Equal(credit,Game.Start(0,File.ReadAllText(PlayerPrefs.FilePath)).Play.Txt_Credit.text);
+		Assert.Equal(credit.ToString(),Game.Start(0,File.ReadAllText(PlayerPrefs.FilePath)).Play.Txt_Credit.text);
 		Assert.Equal("5000",Game.Start(0,"MyMaLiMa_Credit=719").Play.Txt_Credit.text);
 		Assert.Equal(5000,PlayerPrefs.GetInt("MyMaLiMa_Credit"));
 		int[,] levels={{50000,720,1},{50001,1600,1},{500001,3200,3},{1000001,4800,5},{3000001,7920,10}};
@@ -261,6 +267,10 @@ public class PlayTests {
 		Assert.False(g.Play.WaitUI.activeSelf);
 		Assert.Equal(shown+1,GsMain.MyUnityADS.Shown);
 		Assert.Equal("Ads: 25",g.Play.Txt_AdsCnt.text);
+		Game.Start(1,"Ads_cnt=1");
+		g=Game.Start(1,File.ReadAllText(PlayerPrefs.FilePath));
+		Assert.Equal("6000",g.Play.Txt_Credit.text);
+		Assert.False(g.Play.Tip.activeSelf);
 	}
 
 	[Fact]
@@ -278,6 +288,7 @@ public class PlayTests {
 		Assert.Equal("是否接受影片任務賺點數？",g.Tip.Txt_Message.text);
 		g.Press(g.Tip.BTN_Yes);
 		Assert.Equal("3005",g.Play.Txt_Credit.text);
+		Assert.Equal(3005,PlayerPrefs.GetInt("MyMaLiMa_Credit"));
 		Assert.Equal("恭喜!\n\n+ 3000 點",g.Tip.Txt_Message.text);
 		g.Press(g.Tip.BTN_OK);
 		Assert.False(g.Play.Tip.activeSelf);
