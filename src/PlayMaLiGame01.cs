@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityScript.Lang;
 using UnityEngine.UI;
 
@@ -261,7 +259,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 			if(DelayTime_Chk(1f)){
 				GameObject _ln = (GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("Prefabs/SendLight"));			
 				Js_obj = (Ani_SendLight)_ln.GetComponent(typeof(Ani_SendLight));
-				int _cnt=RuntimeServices.UnboxInt32(MaLiData01.SendLight_N[s_inx]);
+				int _cnt=(int)MaLiData01.SendLight_N[s_inx];
 				int a_cnt=MaLiData01.R_LightNum+_cnt;
 				// The ring has 24 lights (0 to 23), so the landing index wraps. For example,
 				// R_LightNum 20 plus a step of 6 gives 26, which becomes 2.
@@ -527,9 +525,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 				int num;
 				// Bonus light objects from the last round are destroyed before a new spin.
 				for(num=0;num<Go_Light.length;num++){
-					object _obj = Go_Light[num];
-					if(!(_obj is UnityEngine.Object)) _obj = RuntimeServices.Coerce(_obj, typeof(UnityEngine.Object));
-					UnityEngine.Object.Destroy((UnityEngine.Object)_obj);
+					UnityEngine.Object.Destroy((UnityEngine.Object)Go_Light[num]);
 				}
 				Go_Light.length=0;
 		

@@ -1,6 +1,4 @@
-// Stand-in for the UnityScript and Boo runtimes (no registry serves them): only the members that
-// src/ calls.
-using System;
+// Stand-in for the UnityScript runtime (no registry serves it): only the members that src/ calls.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang {
@@ -18,18 +16,6 @@ namespace UnityScript.Lang {
 
 		public object this[int index]{
 			get{ return items[index]; }
-		}
-	}
-}
-
-namespace Boo.Lang.Runtime {
-	public class RuntimeServices {
-		static public int UnboxInt32(object value){
-			return Convert.ToInt32(value);
-		}
-
-		static public object Coerce(object value,Type toType){
-			return toType.IsInstanceOfType(value) ? value : Convert.ChangeType(value,toType);
 		}
 	}
 }
