@@ -27,9 +27,7 @@ public class Ani_SendLight : MonoBehaviour
         }	
         public virtual void Update()
         {
-	 string S1;
-	    S1 =Run_PA;
-	    switch(S1)
+	    switch(Run_PA)
 		   {
 		   case "Go":
 		          if (DelayTime_Chk(.02f))

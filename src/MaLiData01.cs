@@ -427,8 +427,6 @@ public class MaLiData01 : MonoBehaviour {
 
 		int win_score=0;
 		int type_a=F_Type_A[r_num];		
-		int type_b=F_Type_B[r_num];
-		int type_s=F_Type_S[r_num];
     switch(type_a){
 				case 10:
 					break;
@@ -460,8 +458,6 @@ public class MaLiData01 : MonoBehaviour {
 		int win_score;
 		int rr_num=R_LightNum;
 		int type_a=0;
-		int type_b=0;
-		int type_s=0;   
 		for (int i=0;i<5;i++){
 				win_score=0;
 				// Only a train run scores all five lights. Otherwise just the main light is
@@ -471,8 +467,6 @@ public class MaLiData01 : MonoBehaviour {
 				}
 				if (i>0)rr_num=R_LightNum5[i];
 				type_a=F_Type_A[rr_num];		
-				type_b=F_Type_B[rr_num];
-				type_s=F_Type_S[rr_num];   
 				switch(type_a){
 				case 10:
 					// Only the main light can set a once-more bonus. Type 10 sets 1 and type 9

@@ -57,7 +57,6 @@ public class PlayMaLiGame01 : MonoBehaviour
 	
 	public virtual void Awake()
 	{
-		bool flag = true;
 		MaLiData01.MaLiMbr.SCoin=0;
 		MaLiData01.MaLiMbr.BuyCoin=999;
 		MaLiData01.MyMaLiMa.CM_No=88;
@@ -71,7 +70,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		MaLiData01.MyMaLiMa.M_Sn=1;
 		MaLiData01.MyMaLiMa.Credit=5000;
 		MaLiData01.Get_MaLiSolo_SData();
-		if(PlayerPrefs.HasKey("MyMaLiMa_Credit")==flag){
+		if(PlayerPrefs.HasKey("MyMaLiMa_Credit")){
 			MaLiData01.MyMaLiMa.Credit=PlayerPrefs.GetInt("MyMaLiMa_Credit");
 			// A stored balance below 720 is topped back up to the 5000 start value on launch.
 			if(MaLiData01.MyMaLiMa.Credit<720){
@@ -115,7 +114,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		
 		// The random value is kept only on first run; after that the stored count wins.
 		MaLiData01.TrainLight_Cnt=UnityEngine.Random.Range(2,10);
-		if(PlayerPrefs.HasKey("TrainLight_Cnt")==flag){
+		if(PlayerPrefs.HasKey("TrainLight_Cnt")){
 			MaLiData01.TrainLight_Cnt=PlayerPrefs.GetInt("TrainLight_Cnt");
 			Debug.Log("MaLiData01.TrainLight_Cnt:"+(MaLiData01.TrainLight_Cnt));
 		}else{
@@ -126,7 +125,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		
 		// A fresh install starts with the full countdown.
 		this.Ads_cnt=this.Ads_NeedCnt;
-		if(PlayerPrefs.HasKey("Ads_cnt")==flag){
+		if(PlayerPrefs.HasKey("Ads_cnt")){
 			this.Ads_cnt=PlayerPrefs.GetInt("Ads_cnt");
 			Debug.Log("Ads_cnt:"+(this.Ads_cnt));
 		}else{
@@ -135,7 +134,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		}
 		
 		
-		this.Sound_Bet = (gameObject.AddComponent<AudioSource>() as AudioSource);
+		this.Sound_Bet = gameObject.AddComponent<AudioSource>();
 		this.Sound_Bet.rolloffMode = AudioRolloffMode.Linear;
 	}
 
@@ -439,7 +438,6 @@ public class PlayMaLiGame01 : MonoBehaviour
 	}
 
 	public virtual bool DoAddWinScore(){
-		int _inx=0;
 		WinToPointCount1++;
 		// The count-up speeds up over time. After 50 frames it moves 100 per frame while more than
 		// 100 remain, and after 100 frames also 1000 per frame while more than 1000 remain. For
@@ -460,14 +458,13 @@ public class PlayMaLiGame01 : MonoBehaviour
 		this.Txt_Credit.text = MaLiData01.MyMaLiMa.Credit.ToString();
 		this.Txt_WinScore.text=Need_AddWinScore.ToString();
 		if(Need_AddWinScore>0){
-			_inx=0;
+			return false;
 		}else{
 			// The frame counter is reset only when the count finishes, so the next win starts slow
 			// again.
 			WinToPointCount1=0;
-			_inx=1;		
+			return true;
 		}
-		return _inx != 0;
 	}
 	
 	/// <summary>
