@@ -42,7 +42,7 @@ public class MaLiData01 : MonoBehaviour {
 	static public int Ma_Credit=100000;
 	static public int GameJP=100000;
 	static public int GameJP_777=10000;
-	static public int GameJP_Start=10000;
+	static public int GameJP_Star=10000;
 	static public int []F_Type_A=new int[]{8,1,2,3,1,4,9,3,1,5,2,4,7,2,1,3,6,4,10,3,1,5,4,2};
 	static public int []F_Type_B=new int[]{8,1,0,3,5,0,9,1,0,2,4,0,7,1,0,3,6,0,10,1,0,2,4,0};
 	static public int []F_Type_S=new int[]{0,0,1,0,0,5,9,0,2,0,0,7,0,0,3,0,0,6,10,0,4,0,0,8};
@@ -127,7 +127,7 @@ public class MaLiData01 : MonoBehaviour {
 					// Jackpot share scales with bet/CO_BetMax, and the integer division runs after
 					// the multiply. For example, a bet of 10 on a JP of 200000 adds 200000*10/720
 					// = 2777.
-					if (Win_Type==6)   Win_Score=Win_Score+GameJP_Start*bet/MaLiSData.CO_BetMax;
+					if (Win_Type==6)   Win_Score=Win_Score+GameJP_Star*bet/MaLiSData.CO_BetMax;
 					if (Win_Type==7)   Win_Score=Win_Score+GameJP_777*bet/MaLiSData.CO_BetMax;
 					if (Win_Type==8)   Win_Score=Win_Score+GameJP*bet/MaLiSData.CO_BetMax;
 						
@@ -405,7 +405,7 @@ public class MaLiData01 : MonoBehaviour {
 		
 		GameJP=MaLiSData.All_Jackpot;
 		GameJP_777=MaLiSData.All_Jp777;
-		GameJP_Start=MaLiSData.All_JpStar;
+		GameJP_Star=MaLiSData.All_JpStar;
 		
 					MaLiSData.CO_MachineCnt=1;
 					MaLiMa=new MaLiMa_Struct[MaLiSData.CO_MachineCnt];

@@ -109,7 +109,7 @@ public class PlayMaLiGame01 : MonoBehaviour
 		MaLiData01.MaLiSData.All_JpStar=MaLiData01.MaLiSData.All_JpStar*mag;
 		MaLiData01.GameJP=MaLiData01.MaLiSData.All_Jackpot;
 		MaLiData01.GameJP_777=MaLiData01.MaLiSData.All_Jp777;
-		MaLiData01.GameJP_Start=MaLiData01.MaLiSData.All_JpStar;
+		MaLiData01.GameJP_Star=MaLiData01.MaLiSData.All_JpStar;
 		
 		
 		// The random value is kept only on first run; after that the stored count wins.

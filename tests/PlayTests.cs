@@ -241,7 +241,7 @@ public class PlayTests {
 			Assert.Equal(levels[i,1],MaLiData01.MaLiSData.CO_BetMax);
 			Assert.Equal(200000*levels[i,2],MaLiData01.GameJP);
 			Assert.Equal(100000*levels[i,2],MaLiData01.GameJP_777);
-			Assert.Equal(50000*levels[i,2],MaLiData01.GameJP_Start);
+			Assert.Equal(50000*levels[i,2],MaLiData01.GameJP_Star);
 		}
 	}
 
