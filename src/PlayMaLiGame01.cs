@@ -773,6 +773,4 @@ public class PlayMaLiGame01 : MonoBehaviour
 	public virtual void DelayTime_Zero(){
 		NowTimer=Time.time;
 	}
-
-	public virtual void Main(){}	
 }
