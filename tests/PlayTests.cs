@@ -104,7 +104,7 @@ public class PlayTests {
 		Assert.True(g.Until(()=>g.Open.OpenFlow_PB=="PB_RunLight_OK"));
 		Assert.Equal(credit,g.Play.Txt_Credit.text);
 		g.EndRound();
-		g.SpinUntil(()=>true);
+		g.Press(g.Play.BTN_Start);
 		Assert.Equal("1,0,0,0,1,0,0,0",g.Bets());
 	}
 
